@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.UIElements;
 
 public class MagicTrigger : MonoBehaviour
 {
