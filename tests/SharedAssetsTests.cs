@@ -14,6 +14,27 @@ public class SharedAssetsTests : SceneTest
     };
 
     [Fact]
+    public void CrossfadeEndsWithTheNewMusicPlayingOrNeedsASourceEach()
+    {
+        GameObject first = new GameObject("First"), second = new GameObject("Second");
+        second.SetActive(false);
+        var fade = Add<AudioCrossfadeController>();
+        fade.gameObjects = new List<GameObject> { first, second };
+        fade.audioSources = fade.gameObjects.Select(o => o.AddComponent<AudioSource>()).ToList();
+        fade.audioSources.ForEach(source => source.clip = new AudioClip());
+        fade.audioSources[0].Play();
+        Add<AudioCrossfadeController>().gameObjects.Add(first);
+        Run(1);
+        first.SetActive(false);
+        second.SetActive(true);
+        Run(6);
+        Assert.False(fade.audioSources[0].isPlaying);
+        Assert.True(fade.audioSources[1].isPlaying);
+        Assert.Equal(1, fade.audioSources[1].volume);
+        Assert.Contains("Number of game objects must match number of audio sources.", log.ToString());
+    }
+
+    [Fact]
     public void AudioCyclerPlaysTheFirstSongOrWarns()
     {
         var cycler = Add<AudioCycler>();

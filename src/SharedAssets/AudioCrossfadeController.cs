@@ -51,6 +51,7 @@ public class AudioCrossfadeController : MonoBehaviour
         float startTime = Time.time;
         float startVolumeCurrent = currentAudio.volume;
         float startVolumeNew = newAudio.volume;
+        newAudio.Play();
 
         while (Time.time < startTime + crossfadeDuration)
         {
@@ -63,7 +64,7 @@ public class AudioCrossfadeController : MonoBehaviour
         // Stop the audio source of the previous game object.
         currentAudio.Stop();
         currentAudio.volume = startVolumeCurrent;
-        newAudio.volume = startVolumeNew;
+        newAudio.volume = 1f;
         currentIndex = newIndex;
         isCrossfading = false;
     }
