@@ -176,6 +176,18 @@ public class SharedAssetsTests : SceneTest
     }
 
     [Fact]
+    public void ExtrusionKeepsTheOriginalsAndAddsMovedCopies()
+    {
+        var extrusion = Add<MeshExtrusion>();
+        Mesh mesh = extrusion.gameObject.AddComponent<MeshFilter>().mesh = Triangle();
+        mesh.RecalculateNormals();
+        Vector3[] original = mesh.vertices;
+        Run(1);
+        Assert.Equal(original.Concat(original.Select(v => v + Vector3.up)), mesh.vertices);
+        Assert.All(mesh.triangles, i => Assert.InRange(i, 0, 5));
+    }
+
+    [Fact]
     public void MeshSurfaceMovementRidesTheNoiseAlongTheNormal()
     {
         var surface = Add<MeshSurfaceMovement>();

@@ -16,11 +16,11 @@ public class MeshExtrusion : MonoBehaviour
         // Copy the vertices and move them along their normals
         Mesh extrudedMesh = meshFilter.mesh;
         Vector3[] vertices = extrudedMesh.vertices;
-        Vector3[] extrudedVertices = new Vector3[vertices.Length];
+        Vector3[] extrudedVertices = new Vector3[vertices.Length * 2];
         System.Array.Copy(vertices, extrudedVertices, vertices.Length);
-        for (int i = 0; i < extrudedVertices.Length; i++)
+        for (int i = 0; i < vertices.Length; i++)
         {
-            extrudedVertices[i] += extrudedMesh.normals[i] * extrusionDistance;
+            extrudedVertices[i + vertices.Length] = vertices[i] + extrudedMesh.normals[i] * extrusionDistance;
         }
 
         // Create new triangles to connect the original and extruded meshes
