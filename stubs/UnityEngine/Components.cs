@@ -179,8 +179,7 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Vector3 point, normal;
-        public float distance;
+        public Vector3 normal;
     }
 
     public static class Physics
@@ -209,7 +208,7 @@ namespace UnityEngine
                     if (u < 0 || v < 0 || u + v > 1 || distance < 0 || distance >= nearest)
                         continue;
                     nearest = distance;
-                    hitInfo = new RaycastHit { point = origin + direction * distance, normal = normal, distance = distance };
+                    hitInfo = new RaycastHit { normal = normal };
                 }
             }
             return nearest < float.PositiveInfinity;
