@@ -198,17 +198,17 @@ namespace UnityEngine
                 int[] triangles = collider.sharedMesh.triangles;
                 for (int i = 0; i < triangles.Length; i += 3)
                 {
-                    // Moller-Trumbore
+                    // Moller-Trumbore; det is positive for a front face only
                     Vector3 a = world[triangles[i]], edge1 = world[triangles[i + 1]] - a, edge2 = world[triangles[i + 2]] - a;
-                    Vector3 normal = Vector3.Cross(edge1, edge2).normalized, p = Vector3.Cross(direction, edge2), s = origin - a, q = Vector3.Cross(s, edge1);
+                    Vector3 p = Vector3.Cross(direction, edge2), s = origin - a, q = Vector3.Cross(s, edge1);
                     float det = Vector3.Dot(edge1, p);
-                    if (Vector3.Dot(direction, normal) >= 0 || Math.Abs(det) < 1e-8f)
+                    if (det < 1e-8f)
                         continue;
                     float u = Vector3.Dot(s, p) / det, v = Vector3.Dot(direction, q) / det, distance = Vector3.Dot(edge2, q) / det;
                     if (u < 0 || v < 0 || u + v > 1 || distance < 0 || distance >= nearest)
                         continue;
                     nearest = distance;
-                    hitInfo = new RaycastHit { normal = normal };
+                    hitInfo = new RaycastHit { normal = Vector3.Cross(edge1, edge2).normalized };
                 }
             }
             return nearest < float.PositiveInfinity;
