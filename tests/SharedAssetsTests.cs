@@ -35,17 +35,21 @@ public class SharedAssetsTests : SceneTest
     }
 
     [Fact]
-    public void AudioCyclerPlaysTheFirstSongOrWarns()
+    public void AudioCyclerPlaysEachSongInTurnOrWarns()
     {
         var cycler = Add<AudioCycler>();
         var source = cycler.gameObject.AddComponent<AudioSource>();
-        cycler.songs = new[] { new AudioClip(), new AudioClip() };
+        cycler.songs = new[] { new AudioClip { length = 1 }, new AudioClip { length = 1 } };
         var silent = Add<AudioCycler>().gameObject.AddComponent<AudioSource>();
         Run(1);
         Assert.Same(cycler.songs[0], source.clip);
         Assert.True(source.isPlaying);
+        Run(4);
+        Assert.Same(cycler.songs[1], source.clip);
+        Run(4);
+        Assert.Same(cycler.songs[0], source.clip);
         Assert.False(silent.isPlaying);
-        Assert.Contains("No songs in the list.", log.ToString());
+        Assert.Single(log.ToString().Split("No songs in the list.").Skip(1));
     }
 
     [Fact]
@@ -184,7 +188,9 @@ public class SharedAssetsTests : SceneTest
         Vector3[] original = mesh.vertices;
         Run(1);
         Assert.Equal(original.Concat(original.Select(v => v + Vector3.up)), mesh.vertices);
-        Assert.All(mesh.triangles, i => Assert.InRange(i, 0, 5));
+        // Two shells and two triangles along each of the three edges
+        Assert.Equal(24, mesh.triangles.Length);
+        Assert.All(mesh.triangles.Chunk(3), t => Assert.Equal(3, t.Distinct().Count()));
     }
 
     [Fact]
@@ -202,6 +208,8 @@ public class SharedAssetsTests : SceneTest
         Assert.Same(mesh, rider.GetComponent<MeshCollider>().sharedMesh);
         Assert.Same(surface.transform, rider.transform.parent);
         Assert.Equal(new Vector3(0, Mathf.PerlinNoise(0, 0.25f), 0), rider.transform.localPosition);
+        Run(1);
+        Assert.Equal(new Vector3(0, Mathf.PerlinNoise(0, 0.5f), 0), rider.transform.localPosition);
     }
 
     [Fact]
@@ -215,11 +223,16 @@ public class SharedAssetsTests : SceneTest
         var mover = Add<MoveAlongSurface>();
         mover.target = new GameObject("Target").transform;
         mover.target.position = new Vector3(0, 1, 0);
+        var turned = Add<MoveAlongSurface>();
+        turned.target = new GameObject("Turned").transform;
+        turned.target.position = new Vector3(0, 1, 0);
+        turned.target.rotation = Quaternion.Euler(0, 90, 0);
         var stray = Add<MoveAlongSurface>();
         stray.target = new GameObject("Stray").transform;
         stray.target.position = new Vector3(50, 1, 0);
         Run(1);
         Assert.Equal(new Vector3(0, 1, 0.25f), mover.target.position);
+        Assert.True(turned.target.position == new Vector3(0.25f, 1, 0));
         Assert.Equal(new Vector3(50, 1, 0), stray.target.position);
     }
 
@@ -280,8 +293,15 @@ public class SharedAssetsTests : SceneTest
         lerper.targetScales.Add(new Vector3(2, 2, 2));
         lerper.targetScales.Add(new Vector3(3, 3, 3));
         lerper.StartScaling();
+        // Without StartScaling, it starts on the first target, and stays put without targets
+        var unstarted = Add<ScaleLerper>();
+        unstarted.lerpSpeed = 4;
+        unstarted.targetScales.Add(new Vector3(5, 5, 5));
+        var idle = Add<ScaleLerper>();
         Run(1);
         Assert.Equal(new Vector3(2, 2, 2), lerper.transform.localScale);
+        Assert.Equal(new Vector3(5, 5, 5), unstarted.transform.localScale);
+        Assert.Equal(new Vector3(1, 1, 1), idle.transform.localScale);
         Run(1);
         Assert.Equal(new Vector3(3, 3, 3), lerper.transform.localScale);
         Run(1);

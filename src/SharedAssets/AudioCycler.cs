@@ -12,6 +12,15 @@ public class AudioCycler : MonoBehaviour
         PlayNextSong();
     }
 
+    private void Update()
+    {
+        // Move on to the next song when the current one has finished
+        if (songs.Length > 0 && !audioSource.isPlaying)
+        {
+            PlayNextSong();
+        }
+    }
+
     private void PlayNextSong()
     {
         if (songs.Length == 0)

@@ -25,7 +25,7 @@ public class MeshExtrusion : MonoBehaviour
 
         // Create new triangles to connect the original and extruded meshes
         int[] triangles = extrudedMesh.triangles;
-        int[] extrudedTriangles = new int[triangles.Length * 2 + extrudedVertices.Length * 6];
+        int[] extrudedTriangles = new int[triangles.Length * 8];
         System.Array.Copy(triangles, extrudedTriangles, triangles.Length);
         for (int i = 0; i < triangles.Length; i += 3)
         {
@@ -38,6 +38,19 @@ public class MeshExtrusion : MonoBehaviour
             extrudedTriangles[i + triangles.Length] = v0 + baseIndex;
             extrudedTriangles[i + triangles.Length + 1] = v2 + baseIndex;
             extrudedTriangles[i + triangles.Length + 2] = v1 + baseIndex;
+
+            // Two side triangles join each edge to its extruded copy
+            int[] corners = { v0, v1, v2, v0 };
+            for (int j = 0; j < 3; j++)
+            {
+                int side = triangles.Length * 2 + (i + j) * 6;
+                extrudedTriangles[side] = corners[j];
+                extrudedTriangles[side + 1] = corners[j + 1] + baseIndex;
+                extrudedTriangles[side + 2] = corners[j + 1];
+                extrudedTriangles[side + 3] = corners[j];
+                extrudedTriangles[side + 4] = corners[j] + baseIndex;
+                extrudedTriangles[side + 5] = corners[j + 1] + baseIndex;
+            }
         }
 
         // Assign the modified vertices and triangles to the mesh

@@ -48,7 +48,8 @@ public class MeshSurfaceMovement : MonoBehaviour
         // Calculate the noise value based on the UV coordinates
         float noiseValue = Mathf.PerlinNoise(uv.x * noiseScale, uv.y * noiseScale + noiseOffset);
 
-        // Calculate the target position based on the noise value
+        // Calculate the target position based on the noise value, from the surface under the object
+        localPosition -= mesh.normals[0] * Vector3.Dot(localPosition - mesh.vertices[0], mesh.normals[0]);
         localPosition += mesh.normals[0] * noiseValue;
 
         return localPosition;

@@ -19,7 +19,7 @@ public class MoveAlongSurface : MonoBehaviour
             Vector3 moveDirection = Vector3.Cross(target.right, hit.normal);
 
             // Move the target along the surface
-            target.Translate(moveDirection * moveSpeed * Time.deltaTime);
+            target.Translate(moveDirection * moveSpeed * Time.deltaTime, Space.World);
         }
     }
 }

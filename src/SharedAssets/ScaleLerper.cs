@@ -17,8 +17,9 @@ public class ScaleLerper : MonoBehaviour
         if (targetScales.Count > 0)
         {
             initialScale = transform.localScale;
+            targetScale = targetScales[currentScaleIndex];
+            isLerping = true;
         }
-        isLerping = true;
     }
 
     private void Update()

@@ -217,17 +217,21 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        // Set by the host: this stand-in keeps no samples, and a clip plays forever unless given a length
+        public float length { get; set; } = float.PositiveInfinity;
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
-        public bool isPlaying { get; private set; }
+        float endTime;
 
-        // Without a clip, nothing plays
-        public void Play() => isPlaying = clip != null;
-        public void Stop() => isPlaying = false;
+        public bool isPlaying => Time.time < endTime;
+
+        // Without a clip, nothing plays; a clip ends after its length
+        public void Play() => endTime = clip == null ? 0 : Time.time + clip.length;
+        public void Stop() => endTime = 0;
     }
 
     public class Animator : Behaviour

@@ -145,6 +145,12 @@ namespace UnityEngine
         }
     }
 
+    public enum Space
+    {
+        World,
+        Self
+    }
+
     public class Transform : Component
     {
         Transform parentTransform;
@@ -193,8 +199,8 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
-        // Along the object's own axes
-        public void Translate(Vector3 translation) => position += rotation * translation;
+        // Along the object's own axes unless told the world's
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self) => position += relativeTo == Space.World ? translation : rotation * translation;
 
         internal Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(localScale, point);
 
