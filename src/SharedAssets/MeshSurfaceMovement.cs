@@ -49,8 +49,9 @@ public class MeshSurfaceMovement : MonoBehaviour
         float noiseValue = Mathf.PerlinNoise(uv.x * noiseScale, uv.y * noiseScale + noiseOffset);
 
         // Calculate the target position based on the noise value, from the surface under the object
-        localPosition -= mesh.normals[0] * Vector3.Dot(localPosition - mesh.vertices[0], mesh.normals[0]);
-        localPosition += mesh.normals[0] * noiseValue;
+        Vector3 normal = mesh.normals[0];
+        localPosition -= normal * Vector3.Dot(localPosition - mesh.bounds.center, normal);
+        localPosition += normal * noiseValue;
 
         return localPosition;
     }

@@ -16,6 +16,8 @@ namespace UnityEngine
     public struct Bounds
     {
         public Vector3 min, max;
+
+        public Vector3 center => (min + max) * 0.5f;
     }
 
     public class Mesh : Object
