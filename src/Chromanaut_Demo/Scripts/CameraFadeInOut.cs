@@ -3,24 +3,24 @@ using UnityEngine;
 public class CameraFadeInOut : MonoBehaviour
 {
     public bool FadeOut;
-    Renderer getMaterial;
+    Renderer objectRenderer;
     // Start is called before the first frame update
     void Start()
     {
-       getMaterial = gameObject.GetComponent<Renderer>();
+       objectRenderer = gameObject.GetComponent<Renderer>();
     }
 
     // Update is called once per frame
     void Update()
     {
         if(FadeOut == false)
-        getMaterial.material.SetFloat("_AlphaCutoff", Mathf.MoveTowards(getMaterial.material.GetFloat("_AlphaCutoff"), 10, 3 * Time.deltaTime)); 
+        objectRenderer.material.SetFloat("_AlphaCutoff", Mathf.MoveTowards(objectRenderer.material.GetFloat("_AlphaCutoff"), 10, 3 * Time.deltaTime)); 
         
         if (FadeOut == true)
         {
-            getMaterial.material.SetFloat("_AlphaCutoff", Mathf.MoveTowards(getMaterial.material.GetFloat("_AlphaCutoff"), -10, 4 * Time.deltaTime));
+            objectRenderer.material.SetFloat("_AlphaCutoff", Mathf.MoveTowards(objectRenderer.material.GetFloat("_AlphaCutoff"), -10, 4 * Time.deltaTime));
 
-            if(getMaterial.material.GetFloat("_AlphaCutoff") == -10)
+            if(objectRenderer.material.GetFloat("_AlphaCutoff") == -10)
             {    
                 Debug.Log("quitting");
                 Application.Quit();
