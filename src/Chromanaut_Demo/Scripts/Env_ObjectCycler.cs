@@ -55,8 +55,8 @@ public class Env_ObjectCycler : MonoBehaviour
 
             yield return new WaitForSeconds(Random.Range(MinRandomness, MaxRandomness));
 
-            GameObject TempChrom = GameObject.Find("Chromanaut");
-            TempChrom.GetComponent<Animator>().SetBool("ButtonPress", true);
+            GameObject chromanaut = GameObject.Find("Chromanaut");
+            chromanaut.GetComponent<Animator>().SetBool("ButtonPress", true);
 
             yield return new WaitForSeconds(0.5f);
 
@@ -70,7 +70,7 @@ public class Env_ObjectCycler : MonoBehaviour
 
             if (Switches >= MaxSwitches)
             {
-                TempChrom.GetComponent<Animator>().SetBool("Outro", true);
+                chromanaut.GetComponent<Animator>().SetBool("Outro", true);
 
                 StopCycling();
 
