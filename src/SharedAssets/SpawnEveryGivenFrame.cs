@@ -19,6 +19,6 @@ public class SpawnEveryGivenFrame : MonoBehaviour
     void SpawnPrefabObject()
     {
         // Instantiate the prefab.
-        GameObject spawnedObject = Instantiate(PrefabToSpawn, transform.position, transform.rotation);
+        Instantiate(PrefabToSpawn, transform.position, transform.rotation);
     }
 }
